@@ -1,0 +1,8 @@
+// Stand-in for GoogleMobileAds.Api.AdPosition.
+namespace GoogleMobileAds.Api
+{
+    public enum AdPosition
+    {
+        Top
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Space.
+namespace UnityEngine
+{
+    public enum Space
+    {
+        Self
+    }
+}

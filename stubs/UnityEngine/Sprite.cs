@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.Sprite: a named placeholder, no image.
+namespace UnityEngine
+{
+    public class Sprite : Object
+    {
+    }
+}
