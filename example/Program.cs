@@ -63,7 +63,7 @@ public static class Program
         {
             Named(words[1]).SendMessage("OnMouseDown");
         }
-        else if (words[0] == "hit" && words.Length == 3 && Named(words[1]) != null && Named(words[2]) != null)
+        else if (words[0] == "hit" && words.Length == 3 && Named(words[1]) != null && Named(words[2])?.GetComponent<Collider2D>() != null)
         {
             GameObject other = Named(words[2]);
             if (Named(words[1]).GetComponent<Meteor>() != null)
@@ -90,11 +90,6 @@ public static class Program
         return UnityEngine.Object.FindObjectsOfType<Component>().Select(c => c.gameObject).FirstOrDefault(o => o.name == name);
     }
 
-    private static IEnumerable<SpriteRenderer> Lamps()
-    {
-        return UnityEngine.Object.FindObjectsOfType<SpriteRenderer>();
-    }
-
     private static bool Lit(SpriteRenderer lamp)
     {
         return lamp.sprite == Scenes.statusSprites[1];
@@ -103,7 +98,7 @@ public static class Program
     // Tells each object that has lit up since the last frame
     private static void Watch()
     {
-        foreach (SpriteRenderer lamp in Lamps())
+        foreach (SpriteRenderer lamp in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>())
         {
             if (seenLit.TryGetValue(lamp.gameObject, out bool wasLit) && !wasLit && Lit(lamp))
             {

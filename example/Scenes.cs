@@ -83,6 +83,7 @@ public static class Scenes
             GameObject planet = Lamp("Planet" + i, "Planet", i * 10f - 30f, i % 2 * 10f);
             Set(planet.AddComponent<Planet>(), "statusSprites", statusSprites);
             planet.AddComponent<Floating>();
+            planet.AddComponent<Collider2D>();
         }
         foreach (string edge in new[] { "TopEdge", "BottomEdge", "LeftEdge", "RightEdge" })
         {

@@ -118,7 +118,7 @@ public class JobTests
         Meteor[] meteors = Object.FindObjectsOfType<Meteor>();
         Assert.Equal(2, meteors.Length);
         GameObject[] planets = GameObject.FindGameObjectsWithTag("Planet");
-        GameObject edge = Object.FindObjectOfType<Collider2D>().gameObject;
+        GameObject edge = Object.FindObjectsOfType<Collider2D>().Last().gameObject;
         LevelControllerStage2 level = (LevelControllerStage2)Scenes.level;
 
         foreach (GameObject other in new[] { planets[0], edge, planets[1], planets[0], edge })
