@@ -90,21 +90,16 @@ public static class Program
         return UnityEngine.Object.FindObjectsOfType<Component>().Select(c => c.gameObject).FirstOrDefault(o => o.name == name);
     }
 
-    private static bool Lit(SpriteRenderer lamp)
-    {
-        return lamp.sprite == Scenes.statusSprites[1];
-    }
-
     // Tells each object that has lit up since the last frame
     private static void Watch()
     {
         foreach (SpriteRenderer lamp in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>())
         {
-            if (seenLit.TryGetValue(lamp.gameObject, out bool wasLit) && !wasLit && Lit(lamp))
+            if (seenLit.TryGetValue(lamp.gameObject, out bool wasLit) && !wasLit && Scenes.Lit(lamp.gameObject))
             {
                 Console.WriteLine($"  {Time.timeSinceLevelLoad:0.00}s: {lamp.gameObject.name} lights up");
             }
-            seenLit[lamp.gameObject] = Lit(lamp);
+            seenLit[lamp.gameObject] = Scenes.Lit(lamp.gameObject);
         }
     }
 
@@ -126,18 +121,18 @@ public static class Program
         Console.WriteLine("  " + string.Join(" | ", shown));
         foreach (GameObject item in UnityEngine.Object.FindObjectsOfType<Component>().Select(c => c.gameObject).Distinct())
         {
-            SpriteRenderer lamp = item.GetComponent<SpriteRenderer>();
-            if (lamp != null || item.GetComponent<Rigidbody2D>() != null)
+            bool lamp = item.GetComponent<SpriteRenderer>() != null;
+            if (lamp || item.GetComponent<Rigidbody2D>() != null)
             {
                 Vector3 position = item.transform.position;
-                string state = lamp == null ? "" : Lit(lamp) ? " lit" : " unlit";
+                string state = !lamp ? "" : Scenes.Lit(item) ? " lit" : " unlit";
                 Console.WriteLine($"  {item.name}{state} at ({position.x:0.#}, {position.y:0.#}) z {item.transform.eulerAngles.z:0.#}");
             }
         }
         if (Scenes.level.GetType().GetField("bannerAd", BindingFlags.Instance | BindingFlags.NonPublic) != null)
         {
             BannerView banner = (BannerView)Scenes.Get(Scenes.level, "bannerAd");
-            Console.WriteLine("  banner: " + (banner == null ? "none" : banner.Destroyed ? "destroyed" : banner.Loaded ? "loaded " + banner.AdUnitId : "not loaded"));
+            Console.WriteLine("  banner: " + (banner.Destroyed ? "destroyed" : "loaded " + banner.AdUnitId));
         }
     }
 }

@@ -10,7 +10,7 @@ public static class Scenes
 {
     public const float Step = 0.02f;
 
-    public static readonly Sprite[] statusSprites = { new Sprite { name = "unlit" }, new Sprite { name = "lit" } };
+    private static readonly Sprite[] statusSprites = { new Sprite { name = "unlit" }, new Sprite { name = "lit" } };
     private static readonly AudioClip[] clips = { new AudioClip { name = "blink" } };
 
     // The scene's controllers, and its buttons by name: the object that shows each (if the code hides it) and what it calls
@@ -166,6 +166,12 @@ public static class Scenes
             ["next"] = (null, next),
             ["menu"] = (null, mainMenu),
         };
+    }
+
+    // Whether the object shows its lit sprite
+    public static bool Lit(GameObject item)
+    {
+        return item.GetComponent<SpriteRenderer>().sprite == statusSprites[1];
     }
 
     // A serialized field, private too, as the scene sets it and the inspector shows it

@@ -45,11 +45,6 @@ public class JobTests
         return ((TextMeshProUGUI)Scenes.Get(Scenes.canvas, canvasField)).text;
     }
 
-    internal static bool Lit(GameObject item)
-    {
-        return item.GetComponent<SpriteRenderer>().sprite == Scenes.statusSprites[1];
-    }
-
     // Presses Play and runs frames until play mode, counting the blinks each bulb shows
     internal static int[] PlayPattern(GameObject[] bulbs)
     {
@@ -60,8 +55,8 @@ public class JobTests
         {
             for (int i = 0; i < bulbs.Length; i++)
             {
-                blinks[i] += Lit(bulbs[i]) && !wasLit[i] ? 1 : 0;
-                wasLit[i] = Lit(bulbs[i]);
+                blinks[i] += Scenes.Lit(bulbs[i]) && !wasLit[i] ? 1 : 0;
+                wasLit[i] = Scenes.Lit(bulbs[i]);
             }
             Scenes.Frame();
         }
@@ -94,7 +89,7 @@ public class JobTests
         Scenes.Frame();
         Assert.True(Shown("levelCompletedPanel"));
         Assert.False(Shown("levelFailedPanel"));
-        Assert.True(Lit(Object.FindObjectOfType<Bulb_Ceiling>().gameObject));
+        Assert.True(Scenes.Lit(Object.FindObjectOfType<Bulb_Ceiling>().gameObject));
 
         Scenes.buttons["retry"].press();
         Scenes.Frame();
@@ -125,7 +120,7 @@ public class JobTests
         {
             Hit(meteors[0], other);
         }
-        Assert.True(Lit(planets[0]));
+        Assert.True(Scenes.Lit(planets[0]));
         Assert.False(level.playMode);
         Assert.Single(Object.FindObjectsOfType<Meteor>());
         foreach (GameObject other in new[] { edge, planets[2], edge, edge, edge })
@@ -197,11 +192,11 @@ public class JobTests
         Bulb_Falling first = Object.FindObjectOfType<Bulb_Falling>();
         Assert.Equal(50f, first.transform.position.y);
         Assert.InRange(first.transform.position.x, -20f, 20f);
-        if (Lit(first.gameObject))
+        if (Scenes.Lit(first.gameObject))
         {
             Click(first.gameObject);
         }
-        Assert.False(Lit(first.gameObject));
+        Assert.False(Scenes.Lit(first.gameObject));
         GameObject ground = GameObject.FindGameObjectsWithTag("Loose Collider")[0];
         first.gameObject.SendMessage("OnTriggerEnter2D", ground.GetComponent<Collider2D>());
         Assert.Equal("15", Text("scoreText"));
@@ -210,7 +205,7 @@ public class JobTests
         Wait(1f);
         Bulb_Falling second = Object.FindObjectsOfType<Bulb_Falling>().Last();
         Click(second.gameObject);
-        if (!Lit(second.gameObject))
+        if (!Scenes.Lit(second.gameObject))
         {
             Click(second.gameObject);
         }
