@@ -106,7 +106,7 @@ public static class Program
     private static void Print()
     {
         Scene scene = SceneManager.GetActiveScene();
-        Console.WriteLine($"[{scene.buildIndex}] {scene.name}");
+        Console.WriteLine($"[{scene.buildIndex}] {scene.name} (time x{Time.timeScale}, physics step {Time.fixedDeltaTime}s)");
         if (scene.buildIndex == 0)
         {
             Console.WriteLine("The main menu's script is not in this code: the example ends here.");

@@ -217,6 +217,7 @@ public class JobTests
         Scenes.buttons["retry"].press();
         Scenes.Frame();
         Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0.02f, Time.fixedDeltaTime);
         Assert.Equal("", Text("scoreText"));
         Assert.Empty(Object.FindObjectsOfType<Bulb_Falling>());
     }

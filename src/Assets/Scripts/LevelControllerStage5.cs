@@ -20,6 +20,7 @@ public class LevelControllerStage5 : MonoBehaviour
     void Start()
     {
         Time.timeScale = 1f;
+        Time.fixedDeltaTime = 0.02f;
     }
 
     void Update()
