@@ -142,8 +142,8 @@ public class LevelControllerStage2 : MonoBehaviour
 
         for (int i = 0; i < numberOfMeteors; i++)
             {
-                float[] xSpawn = { -30f, 30f };
-                GameObject meteorObject = Instantiate(meteorPrefab, new Vector2(Random.Range(-18f, 18f), xSpawn[Random.Range(0, 2)]), Quaternion.identity);
+                float[] ySpawn = { -30f, 30f };
+                GameObject meteorObject = Instantiate(meteorPrefab, new Vector2(Random.Range(-18f, 18f), ySpawn[Random.Range(0, ySpawn.Length)]), Quaternion.identity);
                 meteorObject.GetComponent<Rigidbody2D>().velocity = new Vector2(Random.Range(-60f, 60f), -60f);
             }
     }
