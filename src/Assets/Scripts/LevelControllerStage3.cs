@@ -54,33 +54,33 @@ public class LevelControllerStage3 : MonoBehaviour
 
             int xPos = 0;
             float yPos = Random.Range(45f , 80f);
-            float zPos = 0f;
+            float zRotation = 0f;
 
             switch (caseNumber)
             {
                 case 1:
                     xPos = xPosCase_1;
-                    zPos = zRotationCase_1[Random.Range(0, zRotationCase_1.Length)];
+                    zRotation = zRotationCase_1[Random.Range(0, zRotationCase_1.Length)];
                     break;
 
                 case 2:
                     xPos = xPosCase_2[Random.Range(0, xPosCase_2.Length)];
-                    zPos = zRotationCase_2[Random.Range(0, zRotationCase_2.Length)];
+                    zRotation = zRotationCase_2[Random.Range(0, zRotationCase_2.Length)];
                     break;
 
                 case 3:
                     xPos = xPosCase_3[Random.Range(0, xPosCase_3.Length)];
-                    zPos = zRotationCase_3[Random.Range(0, zRotationCase_3.Length)];
+                    zRotation = zRotationCase_3[Random.Range(0, zRotationCase_3.Length)];
                     break;
 
                 case 4:
                     xPos = xPosCase_4[Random.Range(0, xPosCase_4.Length)];
-                    zPos = zRotationCase_4[Random.Range(0, zRotationCase_4.Length)];
+                    zRotation = zRotationCase_4[Random.Range(0, zRotationCase_4.Length)];
                     break;
             }
 
             item.transform.Translate(xPos, yPos, 0);
-            item.transform.Rotate(0f, 0f , zPos);
+            item.transform.Rotate(0f, 0f , zRotation);
 
             item.GetComponent<Rigidbody2D>().gravityScale = Random.Range(0.1f, 2.5f);
         }
