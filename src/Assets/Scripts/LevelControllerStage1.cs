@@ -103,7 +103,7 @@ public class LevelControllerStage1 : MonoBehaviour
         canvasController.infoPanel.SetActive(false);
         playMode = false;
 
-        Bulb_Standard firstBulb = allBulbs[0].gameObject.GetComponent<Bulb_Standard>();
+        Bulb_Standard firstBulb = allBulbs[0].GetComponent<Bulb_Standard>();
         int firstLoop = Random.Range(1, maxLevelLoop + 1);
         
         for (int i = 0; i < firstLoop; i++)

@@ -149,7 +149,7 @@ public class LevelControllerStage3 : MonoBehaviour
         canvasController.infoPanel.SetActive(false);
         playMode = false;
 
-        Bulb_Hanging firstBulb = allBulbs[0].gameObject.GetComponent<Bulb_Hanging>();
+        Bulb_Hanging firstBulb = allBulbs[0].GetComponent<Bulb_Hanging>();
         int firstLoop = Random.Range(1, maxLevelLoop + 1);
         
         for (int i = 0; i < firstLoop; i++)
