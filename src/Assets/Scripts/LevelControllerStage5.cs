@@ -27,7 +27,7 @@ public class LevelControllerStage5 : MonoBehaviour
     {
         if (Time.timeSinceLevelLoad >= fallingBulbCreationTime)
         {
-            GameObject fallingBulb = Instantiate(fallingBulbPrefab, new Vector2(Random.Range(-20f, 20f), 50), Quaternion.Euler(0f, 0f,Random.Range(-180f , 180f)));
+            Instantiate(fallingBulbPrefab, new Vector2(Random.Range(-20f, 20f), 50), Quaternion.Euler(0f, 0f,Random.Range(-180f , 180f)));
             fallingBulbCreationTime = Time.timeSinceLevelLoad + fallingBulbCreationWave;
         }
     }
